@@ -89,7 +89,7 @@ public class FunTargetGM : MonoBehaviour
         OkBet.onClick.AddListener(OKBetButton);
         TakeButton.onClick.AddListener(TakeBetButton);
         ResetButton.onClick.AddListener(RestoreDataFunction);
-        PriceText.text = PlayerPrefs.GetInt("creditPoint" , 0).ToString();
+        PriceText.text = DataManager.Instance.creditPoint.ToString();
         TimerControl = true;
         Center.gameObject.SetActive(true);
         CreditError.text = HintManager.Instance.Minimum;

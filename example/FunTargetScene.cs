@@ -1,0 +1,9 @@
+namespace Example
+{
+    static class FunTargetScene
+    {
+        public static void Build()
+        {
+        }
+    }
+}

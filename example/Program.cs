@@ -1,0 +1,51 @@
+using System;
+using System.Collections.Concurrent;
+using System.Globalization;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+namespace Example
+{
+    public static class Program
+    {
+        public static float RoundSeconds => float.Parse(Environment.GetEnvironmentVariable("ROUND_SECONDS") ?? "60", CultureInfo.InvariantCulture);
+
+        public static void Start(string serverUrl)
+        {
+            TestSocketIO.BaseURL = serverUrl;
+            PlayerLoop.RegisterScene("Main", MainScene.Build);
+            PlayerLoop.RegisterScene("Roulette", RouletteScene.Build);
+            PlayerLoop.RegisterScene("FunTarget", FunTargetScene.Build);
+            SceneManager.LoadScene("Main");
+        }
+
+        public static void Main(string[] args)
+        {
+            Start(args.Length > 0 ? args[0] : "http://localhost:3000");
+            BlockingCollection<string> lines = new BlockingCollection<string>();
+            new Thread(() =>
+            {
+                for (string line; (line = Console.ReadLine()) != null;)
+                {
+                    lines.Add(line);
+                }
+                lines.CompleteAdding();
+            }) { IsBackground = true }.Start();
+            Player player = new Player();
+            player.Frame();
+            while (!PlayerLoop.QuitRequested && !lines.IsCompleted)
+            {
+                if (lines.TryTake(out string line))
+                {
+                    Console.Write(player.Execute(line));
+                }
+                else
+                {
+                    player.Frame();
+                }
+            }
+            PlayerLoop.Reset();
+        }
+    }
+}

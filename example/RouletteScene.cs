@@ -1,0 +1,9 @@
+namespace Example
+{
+    static class RouletteScene
+    {
+        public static void Build()
+        {
+        }
+    }
+}
