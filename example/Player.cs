@@ -49,9 +49,13 @@ namespace Example
             switch (words[0])
             {
                 case "type":
+                    InputField field = target.GetComponent<InputField>();
+                    if (field == null)
+                    {
+                        return name + " is not a field\n";
+                    }
                     Frame(() =>
                     {
-                        InputField field = target.GetComponent<InputField>();
                         field.Select();
                         field.text = words.Length > 2 ? words[2] : "";
                     });

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Net.Http;
 using System.Text.Json;
+using System.Threading.Tasks;
 using Example;
 using UnityEngine;
 using Xunit;
@@ -45,17 +46,17 @@ namespace Tests
         }
 
         [Fact]
-        public void LoggingInElsewhereLogsThisClientOut()
+        public async Task LoggingInElsewhereLogsThisClientOut()
         {
             Login();
             Player.Wait(0.5);
             using (HttpClient http = new HttpClient())
             using (SocketIOClient.SocketIO other = new SocketIOClient.SocketIO(new System.Uri(Url)))
             {
-                HttpResponseMessage answer = http.PostAsync(Url + "/api/auth/player/login", new FormUrlEncodedContent(new Dictionary<string, string> { ["userName"] = "player1", ["password"] = "pass1" })).Result;
-                string token = JsonDocument.Parse(answer.Content.ReadAsStringAsync().Result).RootElement.GetProperty("token").GetString();
-                other.ConnectAsync().Wait();
-                other.EmitAsync("checkLogin", new object[] { new Dictionary<string, string> { ["token"] = "Bearer " + token } }).Wait();
+                HttpResponseMessage answer = await http.PostAsync(Url + "/api/auth/player/login", new FormUrlEncodedContent(new Dictionary<string, string> { ["userName"] = "player1", ["password"] = "pass1" }));
+                string token = JsonDocument.Parse(await answer.Content.ReadAsStringAsync()).RootElement.GetProperty("token").GetString();
+                await other.ConnectAsync();
+                await other.EmitAsync("checkLogin", new object[] { new Dictionary<string, string> { ["token"] = "Bearer " + token } });
                 Until("Canvas/LogOutPopup/LogOutMessage: You are logged in on another device.");
             }
             Assert.True(Player.Find("LoginScreen").activeInHierarchy);

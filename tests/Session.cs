@@ -74,12 +74,17 @@ namespace Tests
 
         protected void Until(string text, double seconds = 10)
         {
+            Until(() => Shows(text), seconds, "not shown: " + text);
+        }
+
+        protected void Until(Func<bool> condition, double seconds, string failure)
+        {
             Stopwatch clock = Stopwatch.StartNew();
-            while (!Shows(text) && clock.Elapsed.TotalSeconds < seconds)
+            while (!condition() && clock.Elapsed.TotalSeconds < seconds)
             {
                 Player.Frame();
             }
-            Assert.True(Shows(text), "not shown: " + text + "\n" + Player.Show());
+            Assert.True(condition(), failure + "\n" + Player.Show());
         }
 
         protected void Login(string userName = "player1", string password = "pass1")

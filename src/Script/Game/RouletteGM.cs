@@ -370,6 +370,8 @@ public class RouletteGM : MonoBehaviour
         if (!OKBETCLICK)
         {
             BetsystemR.Instance.BetReset(true);
+            TotalAountOfBet = 0;
+            TotalUpdate();
             OkBetAniStart = false;
             OkBet.GetComponent<Image>().sprite = NormalOkBet;
             CancleBet.GetComponent<Image>().sprite = Normalcancle;

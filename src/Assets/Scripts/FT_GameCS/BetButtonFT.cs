@@ -92,6 +92,8 @@ public class BetButtonFT : MonoBehaviour, IPointerEnterHandler, IPointerExitHand
         {
             BetSystemFT.Instance.StopAnimation();
         }
+        DataManager.Instance.creditPoint = DataManager.Instance.creditPoint - (int)BetAddCoins;
+        FunTargetGM.Instance.PriceText.text = DataManager.Instance.creditPoint.ToString();
         FunTargetGM.Instance.BetAddInTable = true;
         FunTargetGM.Instance.TotalBetAmount += BetAddCoins;
         FunTargetGM.Instance.TextUpdate();

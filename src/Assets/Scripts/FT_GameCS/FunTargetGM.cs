@@ -252,8 +252,8 @@ public class FunTargetGM : MonoBehaviour
             }
             else
             {
-                CancleBetButton(false);
                 OKBETCLICK = false;
+                CancleBetButton(false);
             }
             
         }
