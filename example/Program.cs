@@ -11,18 +11,21 @@ namespace Example
     {
         public static float RoundSeconds => float.Parse(Environment.GetEnvironmentVariable("ROUND_SECONDS") ?? "60", CultureInfo.InvariantCulture);
 
-        public static void Start(string serverUrl)
+        public static void Start(string serverUrl, Player player)
         {
             TestSocketIO.BaseURL = serverUrl;
             PlayerLoop.RegisterScene("Main", MainScene.Build);
             PlayerLoop.RegisterScene("Roulette", RouletteScene.Build);
             PlayerLoop.RegisterScene("FunTarget", FunTargetScene.Build);
             SceneManager.LoadScene("Main");
+            player.Frame();
+            player.Frame();
         }
 
         public static void Main(string[] args)
         {
-            Start(args.Length > 0 ? args[0] : "http://localhost:3000");
+            Player player = new Player();
+            Start(args.Length > 0 ? args[0] : "http://localhost:3000", player);
             BlockingCollection<string> lines = new BlockingCollection<string>();
             new Thread(() =>
             {
@@ -32,8 +35,6 @@ namespace Example
                 }
                 lines.CompleteAdding();
             }) { IsBackground = true }.Start();
-            Player player = new Player();
-            player.Frame();
             while (!PlayerLoop.QuitRequested && !lines.IsCompleted)
             {
                 if (lines.TryTake(out string line))

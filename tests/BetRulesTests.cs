@@ -21,8 +21,7 @@ namespace Tests
         {
             Environment.SetEnvironmentVariable("PLAYER_PREFS_DIR", Directory.CreateTempSubdirectory().FullName);
             PlayerLoop.Reset();
-            Program.Start("http://localhost:1");
-            player.Frame();
+            Program.Start("http://localhost:1", player);
             SceneManager.LoadScene("Roulette");
             player.Frame();
             player.Frame();

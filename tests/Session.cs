@@ -55,9 +55,7 @@ namespace Tests
         protected void Restart()
         {
             PlayerLoop.Reset();
-            Program.Start(Url);
-            Player.Frame();
-            Player.Frame();
+            Program.Start(Url, Player);
         }
 
         protected string Do(params string[] lines)
