@@ -151,8 +151,6 @@ namespace UnityEngine
 
         public void InvokeRepeating(string methodName, float time, float repeatRate) => PlayerLoop.AddInvoke(this, methodName, time, repeatRate);
 
-        public void CancelInvoke() => PlayerLoop.CancelInvoke(this, null);
-
         public void CancelInvoke(string methodName) => PlayerLoop.CancelInvoke(this, methodName);
 
         public static void print(object message) => Debug.Log(message);

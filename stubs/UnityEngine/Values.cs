@@ -128,8 +128,6 @@ namespace UnityEngine
         static readonly System.Random random = new System.Random();
 
         public static int Range(int minInclusive, int maxExclusive) => random.Next(minInclusive, maxExclusive);
-
-        public static float Range(float minInclusive, float maxInclusive) => minInclusive + (float)random.NextDouble() * (maxInclusive - minInclusive);
     }
 
     public static class Time
