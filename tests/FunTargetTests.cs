@@ -6,15 +6,8 @@ namespace Tests
 {
     public class FunTargetTests : Session
     {
-        public FunTargetTests() : base(30)
+        public FunTargetTests() : base(30, "FunTarget")
         {
-        }
-
-        void Join(string userName = "player1", string password = "pass1")
-        {
-            Login(userName, password);
-            Do("click FunTarget");
-            Until("FunTarget/Credit: " + (userName == "player1" ? "5000.00" : "100.00"));
         }
 
         [Fact]

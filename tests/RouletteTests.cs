@@ -6,15 +6,8 @@ namespace Tests
 {
     public class RouletteTests : Session
     {
-        public RouletteTests() : base(30)
+        public RouletteTests() : base(30, "Roulette")
         {
-        }
-
-        void Join(string userName = "player1", string password = "pass1")
-        {
-            Login(userName, password);
-            Do("click Roulette");
-            Until("Roulette/Credit: " + (userName == "player1" ? "5000.00" : "100.00"));
         }
 
         [Fact]

@@ -17,12 +17,14 @@ namespace Tests
         static readonly string Root = FindRoot(AppContext.BaseDirectory);
         protected readonly Player Player = new Player();
         readonly double roundSeconds;
+        readonly string game;
         readonly int port;
         Process server;
 
-        public Session(double roundSeconds = 60)
+        public Session(double roundSeconds = 60, string game = null)
         {
             this.roundSeconds = roundSeconds;
+            this.game = game;
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             port = ((IPEndPoint)listener.LocalEndpoint).Port;
@@ -89,6 +91,13 @@ namespace Tests
         {
             Do("type Username " + userName, "type Password " + password, "click Login");
             Until("Canvas/MainMenu/UserName: " + userName);
+        }
+
+        protected void Join(string userName = "player1", string password = "pass1")
+        {
+            Login(userName, password);
+            Do("click " + game);
+            Until(game + "/Credit: " + (userName == "player1" ? "5000.00" : "100.00"));
         }
 
         public void Dispose()
