@@ -94,8 +94,8 @@ namespace Tests
             Until(() => game.WheelAnimation.enabled && game.WheelAnimation.state != "New State" && game.WheelAnimation.state != "", 30, "the wheel did not turn");
             Assert.Equal(game.GetNumberToStop.ToString(), game.WheelAnimation.state);
             Until("FunTarget/Wheel/Center: image x" + game.GetX + ", white", 6);
-            Until("FunTarget/LastNumbers/Last15: " + game.GetNumberToStop, 3);
-            Assert.True(Shows("FunTarget/Message: Minimum Bet 10"));
+            Until("FunTarget/Message: Minimum Bet 10", 3);
+            Assert.True(Shows("FunTarget/LastNumbers/Last15: " + game.GetNumberToStop));
         }
 
         [Fact]

@@ -156,8 +156,7 @@ namespace Tests
             StopServer();
             Until("NoInternet/NoInternetPanel/NoInternetText: No Internet Connection");
             StartServer();
-            Player.Wait(3);
-            Assert.False(Shows("NoInternet/NoInternetPanel/NoInternetText: No Internet Connection"));
+            Until(() => !Shows("NoInternet/NoInternetPanel/NoInternetText: No Internet Connection"), 10, "the panel stayed");
         }
 
         [Fact]
