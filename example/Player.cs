@@ -113,18 +113,6 @@ namespace Example
             }
         }
 
-        public static IEnumerable<GameObject> Tree(GameObject go)
-        {
-            yield return go;
-            for (int i = 0; i < go.transform.childCount; i++)
-            {
-                foreach (GameObject child in Tree(go.transform.GetChild(i).gameObject))
-                {
-                    yield return child;
-                }
-            }
-        }
-
         public static string PathOf(GameObject go)
         {
             return go.transform.parent == null ? go.name : PathOf(go.transform.parent.gameObject) + "/" + go.name;
@@ -132,7 +120,7 @@ namespace Example
 
         public static GameObject Find(string name)
         {
-            List<GameObject> found = PlayerLoop.Roots.SelectMany(Tree).Where(g => PathOf(g) == name || PathOf(g).EndsWith("/" + name)).ToList();
+            List<GameObject> found = PlayerLoop.Roots.SelectMany(PlayerLoop.Tree).Where(g => PathOf(g) == name || PathOf(g).EndsWith("/" + name)).ToList();
             return found.FirstOrDefault(g => g.activeInHierarchy) ?? found.FirstOrDefault();
         }
 
@@ -144,7 +132,7 @@ namespace Example
         public static string Show(GameObject under = null)
         {
             StringBuilder screen = new StringBuilder();
-            List<GameObject> shown = (under == null ? PlayerLoop.Roots.SelectMany(Tree) : Tree(under)).Where(g => g.activeInHierarchy).ToList();
+            List<GameObject> shown = (under == null ? PlayerLoop.Roots.SelectMany(PlayerLoop.Tree) : PlayerLoop.Tree(under)).Where(g => g.activeInHierarchy).ToList();
             foreach (GameObject go in shown)
             {
                 foreach (Component component in go.GetComponents<Component>())

@@ -206,8 +206,6 @@ namespace UnityEngine
             set => localRotation = Quaternion.Euler(value.x, value.y, value.z);
         }
 
-        public int childCount => children.Count;
-
         public Transform GetChild(int index) => children[index];
 
         public Transform Find(string path)
