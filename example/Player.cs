@@ -46,6 +46,10 @@ namespace Example
             {
                 return "no object " + name + "\n";
             }
+            if (name == null && (words[0] == "type" || words[0] == "click" || words[0] == "rightclick"))
+            {
+                return words[0] + " needs a NAME\n";
+            }
             switch (words[0])
             {
                 case "type":
@@ -75,7 +79,11 @@ namespace Example
                     Frame(() => Point(target, false));
                     return "";
                 case "key":
-                    PlayerLoop.PressKey(Enum.Parse<KeyCode>(name, true));
+                    if (!Enum.TryParse(name, true, out KeyCode key))
+                    {
+                        return "unknown key " + name + "\n";
+                    }
+                    PlayerLoop.PressKey(key);
                     Frame();
                     return "";
                 case "pause":
@@ -87,7 +95,11 @@ namespace Example
                     Frame();
                     return "";
                 case "wait":
-                    Wait(double.Parse(name, CultureInfo.InvariantCulture));
+                    if (!double.TryParse(name, NumberStyles.Float, CultureInfo.InvariantCulture, out double seconds))
+                    {
+                        return "wait needs a number of seconds\n";
+                    }
+                    Wait(seconds);
                     return "";
                 case "show":
                     return Show(target);
