@@ -51,7 +51,7 @@ namespace Tests
             Login();
             Player.Wait(0.5);
             using (HttpClient http = new HttpClient())
-            using (SocketIOClient.SocketIO other = new SocketIOClient.SocketIO(new System.Uri(Url)))
+            using (SocketIOClient.SocketIO other = new SocketIOClient.SocketIO(new System.Uri(Url), new SocketIOClient.SocketIOOptions { Transport = SocketIOClient.Common.TransportProtocol.WebSocket }))
             {
                 HttpResponseMessage answer = await http.PostAsync(Url + "/api/auth/player/login", new FormUrlEncodedContent(new Dictionary<string, string> { ["userName"] = "player1", ["password"] = "pass1" }));
                 string token = JsonDocument.Parse(await answer.Content.ReadAsStringAsync()).RootElement.GetProperty("token").GetString();
