@@ -25,6 +25,7 @@ namespace Example
             game.timerAnimation = Ui.Picture("TimerAnimation", root, "Clock").gameObject;
             game.timerAnimation.SetActive(false);
             game.TimerText = Ui.Label("TimerText", root);
+            game.TextTime = true;
             game.WinNumber = Ui.Label("Win", root, "0");
             game.TotalBetText = Ui.Label("TotalBet", root, "0");
             game.ScoreText = Ui.Label("Credit", root);

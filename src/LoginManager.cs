@@ -147,7 +147,7 @@ public class LoginManager : MonoBehaviour
 		Debug.Log(www.downloadHandler.text);
 		var jnode = SimpleJSON.JSON.Parse(www.downloadHandler.text.ToString());
 		if (www.isNetworkError || www.isHttpError) {
-			Instance.ErrorField.text = www.error;
+			ErrorText.text = www.error;
 		} else {
 			Debug.Log(www.downloadHandler.text);
 			PassData data = JsonUtility.FromJson<PassData>(www.downloadHandler.text);
@@ -165,6 +165,7 @@ public class LoginManager : MonoBehaviour
 				ErrorText.text = data.error;
 			}
 		}
+		www.Dispose();
 	}
 	public void PointRequestClick() {
 		if (RequestField.text.Length <= 0) {
@@ -213,7 +214,7 @@ public class LoginManager : MonoBehaviour
 		form.AddField("userName", username.text);
 		Debug.Log("Data Sending");
         using (UnityWebRequest www = UnityWebRequest.Post(TestSocketIO.BaseURL + "/api/auth/forgetPassword", form)) {
-			ErrorField.text = "Request send successfully.";
+			ErrorField.text = "";
 			www.SetRequestHeader("Authorization", "Bearer " + DataManager.Instance.token);
 			yield return www.SendWebRequest();
 			Debug.Log(www.downloadHandler.text);
@@ -222,7 +223,11 @@ public class LoginManager : MonoBehaviour
 				PassData data = JsonUtility.FromJson<PassData>(www.downloadHandler.text);
 				if (data.success == "true") {
 					ErrorField.text = "Request send successfully.";
+				} else {
+					ErrorField.text = data.error;
 				}
+			} else {
+				ErrorField.text = www.error;
 			}
 		}
 	}

@@ -104,7 +104,7 @@ public class NetworkManager : MonoBehaviour
                 JSONObject jsonData1 = new JSONObject();
                 jsonData1.AddField("token", "Bearer " + DataManager.Instance.token);
                 PlayerPrefs.SetString("UserNameID", LoginManager.Instance.username.text.ToString());
-                PlayerPrefs.SetString("PasswordID", LoginManager.Instance.password.text.ToString());
+                PlayerPrefs.SetString("PasswordID", PlayerPrefs.GetInt("PlayerRemember") == 3 ? LoginManager.Instance.password.text.ToString() : "");
                 GameManager.Instanse.MainManuClick(false, " ");
                 JSONObject jsonData2 = new JSONObject();
                 jsonData2.AddField("token", "Bearer " + DataManager.Instance.token);
@@ -131,7 +131,7 @@ public class NetworkManager : MonoBehaviour
             }
 
             byte[] bytes = Convert.FromBase64String(data);
-            string strDecode = Encoding.ASCII.GetString(bytes);
+            string strDecode = Encoding.UTF8.GetString(bytes);
             Debug.Log(strDecode);
 
              RegisterData jsonData = JsonUtility.FromJson<RegisterData>(strDecode);

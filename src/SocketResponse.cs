@@ -68,9 +68,9 @@ public class SocketResponse : MonoBehaviour
                 RouletteGM.Instance.closeBetTime = true;
 
             }
-            float RemaningTime = float.Parse(data.GetField("time").ToString());
+            float RemaningTime = float.Parse(data.GetField("time").ToString(), System.Globalization.CultureInfo.InvariantCulture);
             string numbers = data.GetField("numbers").ToString();
-            float PointsGet = float.Parse(data.GetField("creditPoint").ToString());
+            float PointsGet = float.Parse(data.GetField("creditPoint").ToString(), System.Globalization.CultureInfo.InvariantCulture);
             DataManager.Instance.creditPoint = PointsGet;
             RouletteGM.Instance.ScoreText.text = DataManager.Instance.creditPoint.ToString("F2");
             int nextRacing = 0;
@@ -99,10 +99,10 @@ public class SocketResponse : MonoBehaviour
                 FunTargetGM.Instance.OKBETCLICK = true;
                 FunTargetGM.Instance.BetTimeClose = true;
             }
-            float RemaningTime = float.Parse(data.GetField("time").ToString());
+            float RemaningTime = float.Parse(data.GetField("time").ToString(), System.Globalization.CultureInfo.InvariantCulture);
             string numbers = data.GetField("numbers").ToString();
             int nextRacing = 0;
-            float PointsGet = float.Parse(data.GetField("creditPoint").ToString());
+            float PointsGet = float.Parse(data.GetField("creditPoint").ToString(), System.Globalization.CultureInfo.InvariantCulture);
             DataManager.Instance.creditPoint = PointsGet;
             FunTargetGM.Instance.PriceText.text = DataManager.Instance.creditPoint.ToString("F2");
             FunTargetGM.Instance.SetCurrentTime(RemaningTime, numbers, nextRacing);

@@ -23,6 +23,7 @@ namespace Tests
             Until("Canvas/MainMenu/Balance: 5000");
             Assert.True(Shows("Canvas/MainMenu/UserName: player1"));
             Assert.Null(Player.Find("Canvas/LoginScreen").activeInHierarchy ? "login screen still shown" : null);
+            Assert.Equal("", PlayerPrefs.GetString("PasswordID"));
         }
 
         [Fact]
@@ -76,6 +77,9 @@ namespace Tests
             Until("Canvas/MainMenu/PasswordMessage: Password successfully uploaded.");
             Do("click Logout");
             Login("player1", "new1");
+            DataManager.Instance.token = "expired";
+            Do("type PasswordName player1", "type OldPassword new1", "type NewPassword new2", "type ConfirmPassword new2", "click ChangePassword");
+            Until("Canvas/MainMenu/PasswordMessage: HTTP/1.1 401 Unauthorized");
         }
 
         [Fact]
@@ -94,7 +98,9 @@ namespace Tests
         {
             Do("click ForgotPassword");
             Assert.True(Shows("Canvas/LoginScreen/LoginMessage: please enter a username."));
-            Do("type Username nobody", "click ForgotPassword", "wait 0.5", "type Username player1", "click ForgotPassword");
+            Do("type Username nobody", "click ForgotPassword");
+            Until("Canvas/LoginScreen/LoginMessage: User not found");
+            Do("type Username player1", "click ForgotPassword");
             Until("Canvas/LoginScreen/LoginMessage: Request send successfully.");
         }
 

@@ -141,7 +141,7 @@ namespace Tests
             socket.AddComponent<SocketResponse>();
             socket.AddComponent<TestSocketIO>();
             Roullate_Mini_Manager manager = Make<Roullate_Mini_Manager>("Manager");
-            Sounds();
+            Roullate_Mini_SoundManager sounds = Sounds();
             Roullate_Mini_bet_Selection chip = Chip(5);
             Text counter = Label("Counter");
             Roullate_Mini_TimerHendler timer = Make<Roullate_Mini_TimerHendler>("Timer", "TXT_Timer_Counter", counter, "FillerIMG", Make<Image>("Filler"));
@@ -156,6 +156,8 @@ namespace Tests
             Assert.True(manager.BetPlaced);
             Assert.False(chip.GetComponent<Button>().interactable);
             Assert.Single((IList)typeof(SocketIOComponent).GetField("pending", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(component));
+            sounds.MuteUnmuteAudio(true);
+            Assert.True(sounds.SFXAdio_spin.mute);
         }
 
         [Fact]
@@ -175,7 +177,7 @@ namespace Tests
             spinner.AutomaticStartSpinner(0);
             Assert.True(ballAnimator.enabled);
             Assert.True(result.WinSpinAnimator.enabled);
-            Frames(600, 0.02f);
+            Frames(100, 0.1f);
             Assert.Equal(spinner.itemNumber * 360f / 37 % 360, spinner.Spin_Rect.eulerAngles.z, 2);
             Assert.Equal(58f, spinner.Spin_Rect.eulerAngles.x);
             Assert.Equal("17", result.TxtSpin_Result.text);

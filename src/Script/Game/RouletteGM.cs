@@ -80,6 +80,7 @@ public class RouletteGM : MonoBehaviour
     public GameObject CloneCoinPrefeb;
     private GameObject PoistionObj;
     private int[] NumberArrayTest = new int[15];
+    private IEnumerator AnimationSpeedRoutine;
     // Start is called before the first frame update
     void Start()
     {
@@ -163,7 +164,8 @@ public class RouletteGM : MonoBehaviour
         TargetPointAnimation.enabled = true;
         WheelAnimation.speed = 1;
         TargetPointAnimation.speed = 1;
-        StartCoroutine(AnimationSpeed());
+        AnimationSpeedRoutine = AnimationSpeed();
+        StartCoroutine(AnimationSpeedRoutine);
         ScoreText.text = DataManager.Instance.creditPoint.ToString();
     }
     IEnumerator AnimationSpeed()
@@ -192,7 +194,7 @@ public class RouletteGM : MonoBehaviour
         }
         timer += Time.deltaTime;
         float SetTimer = time - timer;
-        if (TimerText)
+        if (TextTime)
         {
             string Mins = ((int)SetTimer / 60).ToString("00");
             string Secs = ((int)SetTimer % 60).ToString("00");
@@ -217,7 +219,10 @@ public class RouletteGM : MonoBehaviour
         }
         if (SetTimer < 10)
         {
-            StopCoroutine(AnimationSpeed());
+            if (AnimationSpeedRoutine != null)
+            {
+                StopCoroutine(AnimationSpeedRoutine);
+            }
             RotateStart = false;
             timerImage.color = timerColor[1];
             closeBetTime = true;

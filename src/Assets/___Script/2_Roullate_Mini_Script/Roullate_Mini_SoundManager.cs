@@ -62,6 +62,7 @@ public class Roullate_Mini_SoundManager : MonoBehaviour
     {
         BGAudio.mute = tag;
         SFXAudio.mute= tag;
+        SFXAdio_spin.mute = tag;
         SFXAudio_NO.mute = tag;
     }
 }

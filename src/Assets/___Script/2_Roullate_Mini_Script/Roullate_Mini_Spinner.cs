@@ -23,13 +23,13 @@ public class Roullate_Mini_Spinner : MonoBehaviour
     public void REJOIN_SPIN(int time)
     {
         this.randomTime = 5;
-        this.itemNumber = RandItem[UnityEngine.Random.Range(0, 3)];
+        this.itemNumber = RandItem[UnityEngine.Random.Range(0, RandItem.Length)];
         float maxAngle = this.randomTime * 360 + (this.itemNumber * this.anglePerItem);
     }
     public void AutomaticStartSpinner(int time)
     {
         this.randomTime = 5;
-        this.itemNumber = RandItem[UnityEngine.Random.Range(0, 3)];
+        this.itemNumber = RandItem[UnityEngine.Random.Range(0, RandItem.Length)];
         float maxAngle = (this.randomTime * 360) + (this.itemNumber * this.anglePerItem);
         Roullate_Mini_Ball.Inst.BALL_START();
         StartCoroutine(this.SpinTheWheel(75f, maxAngle));
@@ -56,11 +56,11 @@ public class Roullate_Mini_Spinner : MonoBehaviour
 
             if (timer >= 65f)
             {
-                timer = timer + 0.10f;
+                timer = timer + 0.10f * 60 * Time.deltaTime;
             }
             else
             {
-                timer = timer + 0.15f;
+                timer = timer + 0.15f * 60 * Time.deltaTime;
             }
             yield return 0;
         }

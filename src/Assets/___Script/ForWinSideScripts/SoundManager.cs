@@ -63,11 +63,12 @@ public class SoundManager : MonoBehaviour
     public void BallSoundPlay()
     {
         Wheelsound.Stop();
+        BallSound.Play();
     }
 
     public void WinSoundRoullet()
     {
-        BallSound.Play();
+        WInRoullet.Play();
     }
 
     public void WheelSoundPlay()
@@ -82,7 +83,7 @@ public class SoundManager : MonoBehaviour
 
     public void Wheel2SoundStop()
     {
-        Wheelsound.Stop();
+        Wheel2Sound.Stop();
     }
 
     public void FunTargetWinSound()
@@ -123,6 +124,6 @@ public class SoundManager : MonoBehaviour
 
     public void Spin2winWheelSound()
     {
-        Spin2winBG.Play();
+        Spin2winWhell.Play();
     }
 }
