@@ -145,7 +145,6 @@ public class LoginManager : MonoBehaviour
 		www.SetRequestHeader("Authorization", "Bearer " + DataManager.Instance.token);
 		yield return www.SendWebRequest();
 		Debug.Log(www.downloadHandler.text);
-		var jnode = SimpleJSON.JSON.Parse(www.downloadHandler.text.ToString());
 		if (www.isNetworkError || www.isHttpError) {
 			ErrorText.text = www.error;
 		} else {

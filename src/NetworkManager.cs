@@ -89,7 +89,7 @@ public class NetworkManager : MonoBehaviour
         {
             Debug.Log(form);
             yield return www.SendWebRequest();
-            var jnode = SimpleJSON.JSON.Parse(www.downloadHandler.text.ToString());
+            var jnode = SimpleJSON.JSON.Parse(www.downloadHandler.text);
             Debug.Log(jnode["error"]);
             if (www.isNetworkError || www.isHttpError)
             {
@@ -101,10 +101,8 @@ public class NetworkManager : MonoBehaviour
 
                 DataManager.Instance.token = jsonData.token;
 
-                JSONObject jsonData1 = new JSONObject();
-                jsonData1.AddField("token", "Bearer " + DataManager.Instance.token);
-                PlayerPrefs.SetString("UserNameID", LoginManager.Instance.username.text.ToString());
-                PlayerPrefs.SetString("PasswordID", PlayerPrefs.GetInt("PlayerRemember") == 3 ? LoginManager.Instance.password.text.ToString() : "");
+                PlayerPrefs.SetString("UserNameID", LoginManager.Instance.username.text);
+                PlayerPrefs.SetString("PasswordID", PlayerPrefs.GetInt("PlayerRemember") == 3 ? LoginManager.Instance.password.text : "");
                 GameManager.Instanse.MainManuClick(false, " ");
                 JSONObject jsonData2 = new JSONObject();
                 jsonData2.AddField("token", "Bearer " + DataManager.Instance.token);

@@ -152,12 +152,10 @@ public class SocketResponse : MonoBehaviour
         {
             string winnerNumber = data.GetField("data").ToString();
             string winnerX = data.GetField("x").ToString();
-            string winnerNumber1 = winnerNumber.Replace("\"", "");
-            string winnerX1 = winnerX.Replace("\"", "");
             int WinResult = 0;
-            int.TryParse(winnerNumber1, out WinResult);
+            int.TryParse(winnerNumber.Replace("\"", ""), out WinResult);
             int XResult = 0;
-            int.TryParse(winnerX1, out XResult);
+            int.TryParse(winnerX.Replace("\"", ""), out XResult);
             FunTargetGM.Instance.SetNextNumber(WinResult, XResult);
         }
 

@@ -338,8 +338,7 @@ public class RouletteGM : MonoBehaviour
             totalBet += NumberOfBetCoins[B].AmountofCoin;
             TotalBet.AddField(NumberOfBetCoins[B].BetSetName.ToString(), Numbe);
             TotalBet.AddField("amount", NumberOfBetCoins[B].AmountofCoin);
-            string TestFinalJsonString = TotalBet.ToString();
-            TestFinalJsonString =TestFinalJsonString.Replace("\"[", "[").Replace("]\"", "]");
+            string TestFinalJsonString = TotalBet.ToString().Replace("\"[", "[").Replace("]\"", "]");
             LastString += TestFinalJsonString;
             if (B != NumberOfBetCoins.Length - 1)
             {
@@ -359,7 +358,6 @@ public class RouletteGM : MonoBehaviour
             DataString.AddField("gameName", DataManager.Instance.roulette);
             DataString.AddField("position", FinalString);
             DataString.AddField("betPoint", totalBet);
-            DataString.ToString();
             string FinalJsonString = DataString.ToString().Replace("\"[", "[").Replace("]\"", "]");
             Debug.Log(FinalJsonString);
 

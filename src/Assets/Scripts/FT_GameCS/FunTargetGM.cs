@@ -341,8 +341,7 @@ public class FunTargetGM : MonoBehaviour
             obj.AddField("gameName", DataManager.Instance.funTarget);
             obj.AddField("position", data.Trim());
             obj.AddField("betPoint", totalBet);
-            string Pdata = obj.ToString();
-            string PData = Pdata.ToString().Replace("\"{", "{").Replace("}\"", "}");
+            string PData = obj.ToString().Replace("\"{", "{").Replace("}\"", "}");
             Debug.Log(PData);
             JSONObject Pobj = new JSONObject(PData);
             TestSocketIO.Instance.SendData("placeBet", Pobj);
