@@ -336,7 +336,7 @@ public class RouletteGM : MonoBehaviour
 
             Numbe += "]";
             totalBet += NumberOfBetCoins[B].AmountofCoin;
-            TotalBet.AddField(NumberOfBetCoins[B].BetSetName.ToString(), Numbe);
+            TotalBet.AddField(NumberOfBetCoins[B].BetSetName, Numbe);
             TotalBet.AddField("amount", NumberOfBetCoins[B].AmountofCoin);
             string TestFinalJsonString = TotalBet.ToString().Replace("\"[", "[").Replace("]\"", "]");
             LastString += TestFinalJsonString;
