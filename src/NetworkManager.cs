@@ -104,9 +104,9 @@ public class NetworkManager : MonoBehaviour
                 PlayerPrefs.SetString("UserNameID", LoginManager.Instance.username.text);
                 PlayerPrefs.SetString("PasswordID", PlayerPrefs.GetInt("PlayerRemember") == 3 ? LoginManager.Instance.password.text : "");
                 GameManager.Instanse.MainManuClick(false, " ");
-                JSONObject jsonData2 = new JSONObject();
-                jsonData2.AddField("token", "Bearer " + DataManager.Instance.token);
-                TestSocketIO.Instance.SendData("checkLogin", jsonData2);
+                JSONObject sendData = new JSONObject();
+                sendData.AddField("token", "Bearer " + DataManager.Instance.token);
+                TestSocketIO.Instance.SendData("checkLogin", sendData);
                 DecryptTokens(jsonData.token);
             }
         }

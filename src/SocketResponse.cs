@@ -3,7 +3,7 @@ using System;
 public class SocketResponse : MonoBehaviour
 {
 	string Numbers;
-	int[] NumberArrayTest;
+	int[] NumberArray;
     public void ResponseData(SocketIO.SocketIOEvent e)
     {
         string eventName = e.data.GetField("en").ToString().Trim('"');
@@ -56,11 +56,11 @@ public class SocketResponse : MonoBehaviour
                     RouletteGM.Instance.StoreDataQuitTime[j].Amount = int.Parse(Amount);
                     RouletteGM.Instance.TotalBetsGets += 1;
                     Numbers = Numbers.Replace("[", "").Replace("]", "").Replace("\"", "");
-                    NumberArrayTest = Array.ConvertAll(Numbers.Split(','), int.Parse);
-                    RouletteGM.Instance.StoreDataQuitTime[j].CoinPostionPlace1 = NumberArrayTest[0];
+                    NumberArray = Array.ConvertAll(Numbers.Split(','), int.Parse);
+                    RouletteGM.Instance.StoreDataQuitTime[j].CoinPostionPlace1 = NumberArray[0];
                     if (data.GetField("gameData")[0].GetField("position")[j].keys[0] == "Split")
                     {
-                        RouletteGM.Instance.StoreDataQuitTime[j].CoinPostionPlace2 = NumberArrayTest[1];
+                        RouletteGM.Instance.StoreDataQuitTime[j].CoinPostionPlace2 = NumberArray[1];
                     }
                 }
                 RouletteGM.Instance.LoadDataGets();
@@ -73,8 +73,8 @@ public class SocketResponse : MonoBehaviour
             float PointsGet = float.Parse(data.GetField("creditPoint").ToString(), System.Globalization.CultureInfo.InvariantCulture);
             DataManager.Instance.creditPoint = PointsGet;
             RouletteGM.Instance.ScoreText.text = DataManager.Instance.creditPoint.ToString("F2");
-            int nextRacing = 0;
-            RouletteGM.Instance.SetCurrentTime(RemaningTime, numbers, nextRacing);
+            int takeAmount = 0;
+            RouletteGM.Instance.SetCurrentTime(RemaningTime, numbers, takeAmount);
         }
         if (data.GetField("gameName").ToString().Replace("\"", "") == DataManager.Instance.funTarget)
         {
@@ -101,11 +101,11 @@ public class SocketResponse : MonoBehaviour
             }
             float RemaningTime = float.Parse(data.GetField("time").ToString(), System.Globalization.CultureInfo.InvariantCulture);
             string numbers = data.GetField("numbers").ToString();
-            int nextRacing = 0;
+            int takeAmount = 0;
             float PointsGet = float.Parse(data.GetField("creditPoint").ToString(), System.Globalization.CultureInfo.InvariantCulture);
             DataManager.Instance.creditPoint = PointsGet;
             FunTargetGM.Instance.PriceText.text = DataManager.Instance.creditPoint.ToString("F2");
-            FunTargetGM.Instance.SetCurrentTime(RemaningTime, numbers, nextRacing);
+            FunTargetGM.Instance.SetCurrentTime(RemaningTime, numbers, takeAmount);
 
         }
 

@@ -79,7 +79,7 @@ public class RouletteGM : MonoBehaviour
     public GameObject[] Numbers, Others, Side, Down, Center, Row, SixLine, Zeros;
     public GameObject CloneCoinPrefeb;
     private GameObject PoistionObj;
-    private int[] NumberArrayTest = new int[15];
+    private int[] NumberArray = new int[15];
     private IEnumerator AnimationSpeedRoutine;
     // Start is called before the first frame update
     void Start()
@@ -237,7 +237,7 @@ public class RouletteGM : MonoBehaviour
             }
             if (!BetsystemR.Instance.isResetAnimation)
             {
-                BetsystemR.Instance.ResuletAAnimatoinClose();
+                BetsystemR.Instance.ResultAnimationClose();
                 BetsystemR.Instance.BetReset(false);
 
             }
@@ -338,8 +338,8 @@ public class RouletteGM : MonoBehaviour
             totalBet += NumberOfBetCoins[B].AmountofCoin;
             TotalBet.AddField(NumberOfBetCoins[B].BetSetName, Numbe);
             TotalBet.AddField("amount", NumberOfBetCoins[B].AmountofCoin);
-            string TestFinalJsonString = TotalBet.ToString().Replace("\"[", "[").Replace("]\"", "]");
-            LastString += TestFinalJsonString;
+            string BetJsonString = TotalBet.ToString().Replace("\"[", "[").Replace("]\"", "]");
+            LastString += BetJsonString;
             if (B != NumberOfBetCoins.Length - 1)
             {
                 LastString += ",";
@@ -425,11 +425,11 @@ public class RouletteGM : MonoBehaviour
         }
         Debug.Log("Numebr -- " + Numbers);
         Numbers = Numbers.Replace("[", "").Replace("]", "").Replace("\"", "");
-        NumberArrayTest = System.Array.ConvertAll(Numbers.Split(','), int.Parse);
-        System.Array.Reverse(NumberArrayTest);
-        for(int i = 0; i < NumberArrayTest.Length; i++)
+        NumberArray = System.Array.ConvertAll(Numbers.Split(','), int.Parse);
+        System.Array.Reverse(NumberArray);
+        for(int i = 0; i < NumberArray.Length; i++)
         {
-            Last15Numbers[i] = NumberArrayTest[i];
+            Last15Numbers[i] = NumberArray[i];
         }
         Last15NumberAddFunction();
         if(TakeAmount>0)
@@ -440,7 +440,7 @@ public class RouletteGM : MonoBehaviour
             TotalWinAmount = TakeAmount;
             WinAmountUpdate(); 
         }
-        Wheel.transform.localRotation = Quaternion.Euler(65, 0, WheelPostions[NumberArrayTest[14]]);
+        Wheel.transform.localRotation = Quaternion.Euler(65, 0, WheelPostions[NumberArray[14]]);
     }
 
     void WaitForSecFunction()

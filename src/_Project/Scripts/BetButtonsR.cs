@@ -18,7 +18,7 @@ public class BetButtonsR : MonoBehaviour
         }
         if (!BetsystemR.Instance.isResetAnimation)
         {
-            BetsystemR.Instance.ResuletAAnimatoinClose();
+            BetsystemR.Instance.ResultAnimationClose();
         }
         if (BetsystemR.Instance.CurrentBetAmount > DataManager.Instance.creditPoint)
         {

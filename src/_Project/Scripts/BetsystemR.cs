@@ -24,7 +24,7 @@ public class BetsystemR : MonoBehaviour
     }
 
     internal bool isResetAnimation;
-    internal void ResuletAAnimatoinClose()
+    internal void ResultAnimationClose()
     {
         foreach (Animator obje in SelectObjectAnimation)
         {

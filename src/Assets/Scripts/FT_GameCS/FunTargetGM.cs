@@ -80,7 +80,7 @@ public class FunTargetGM : MonoBehaviour
     public List<UserDataWhenQuit> StoreDataQuitTime;
 
     public JSONObject BetNumbers = new JSONObject();
-    private int[] NumberArrayTest = new int[15];
+    private int[] NumberArray = new int[15];
     void Start()
     {
         Instance = this;
@@ -168,29 +168,29 @@ public class FunTargetGM : MonoBehaviour
             WinAmount.text = "0";
         }
         timer += Time.deltaTime;
-        float time2 = time - timer;
+        float timeLeft = time - timer;
 
         RotateStart = false;
 
-        string minutes = ((int)time2 / 60).ToString("00");
-        string seconds = ((int)time2 % 60).ToString("00");
+        string minutes = ((int)timeLeft / 60).ToString("00");
+        string seconds = ((int)timeLeft % 60).ToString("00");
         TimerText.text = minutes + " : " + seconds;
 
-        if (time2 < 15)
+        if (timeLeft < 15)
         {
             OkBet.gameObject.SetActive(true);
             ResetButton.gameObject.SetActive(false);
         }
 
-        if (time2 < 15.1 && time2 > 15)
+        if (timeLeft < 15.1 && timeLeft > 15)
         {
             timerAnimation.SetActive(true);
         }
-        if (time2 < 10.1 && time2 > 10)
+        if (timeLeft < 10.1 && timeLeft > 10)
         {
             timerAnimation.SetActive(false);
         }
-        else if (time2 < 10)
+        else if (timeLeft < 10)
         {
 
             if(OKBETCLICK == false && TotalBetAmount > 0)
@@ -208,11 +208,11 @@ public class FunTargetGM : MonoBehaviour
             TimerText.color = olor;
             TimerText.color = TimerTextColor[1];
         }
-        if (time2 < .3)
+        if (timeLeft < .3)
         {            
             WheelAnimation.Play("New State");
         }
-        if (time2 < 0)
+        if (timeLeft < 0)
         {            
             CreditError.text = HintManager.Instance.ForAmusement;
             WheelAnimationPlay();            
@@ -466,12 +466,12 @@ public class FunTargetGM : MonoBehaviour
 
         Debug.Log("Numebr -- " + Numbers);
         Numbers = Numbers.Replace("[", "").Replace("]", "").Replace("\"", "");
-        NumberArrayTest = Array.ConvertAll(Numbers.Split(','), int.Parse);
-        Array.Reverse(NumberArrayTest);
+        NumberArray = Array.ConvertAll(Numbers.Split(','), int.Parse);
+        Array.Reverse(NumberArray);
 
-        for (int i = 0; i < NumberArrayTest.Length; i++)
+        for (int i = 0; i < NumberArray.Length; i++)
         {
-            Last15Numbers[i] = NumberArrayTest[i];
+            Last15Numbers[i] = NumberArray[i];
 
 
         }
@@ -484,8 +484,8 @@ public class FunTargetGM : MonoBehaviour
             TotalWinAmount = TakeAmount;
             WinAmountTextUpdate();
         }
-        Debug.Log("NumberArrayTest :: "+ NumberArrayTest[0]);
-        int last = NumberArrayTest[14];
+        Debug.Log("NumberArray :: "+ NumberArray[0]);
+        int last = NumberArray[14];
         Wheel.transform.localRotation = Quaternion.Euler(0, 0, WheelPostions[last]);       
     }
     void WaitForSecFunction()

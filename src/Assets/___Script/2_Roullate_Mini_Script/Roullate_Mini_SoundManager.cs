@@ -58,11 +58,11 @@ public class Roullate_Mini_SoundManager : MonoBehaviour
         SFXAdio_spin.clip = SFX[clipID];
         SFXAdio_spin.Play();
     }
-    internal void MuteUnmuteAudio(bool tag)
+    internal void MuteUnmuteAudio(bool isMute)
     {
-        BGAudio.mute = tag;
-        SFXAudio.mute= tag;
-        SFXAdio_spin.mute = tag;
-        SFXAudio_NO.mute = tag;
+        BGAudio.mute = isMute;
+        SFXAudio.mute= isMute;
+        SFXAdio_spin.mute = isMute;
+        SFXAudio_NO.mute = isMute;
     }
 }
